@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the player's plane.
+/// </summary>
+public class PlayerManager : MonoBehaviour {
+	
+}
