@@ -234,7 +234,7 @@ public class GameUI : MonoBehaviour
 				// The player can be absent, for example after respawn, so it is looked up again
 				// every GUI pass until found.
 				play = (PlayerController)FindObjectOfType(typeof(PlayerController));
-				weapon = play.GetComponent<WeaponController>();
+				if(play) weapon = play.GetComponent<WeaponController>();
 			}
 			break;
 			// Game over
@@ -286,6 +286,7 @@ public class GameUI : MonoBehaviour
 				PlayerPrefs.Save();
 			if(GUI.Button(new Rect(Screen.width / 2-160, Screen.height / 2 + 150, 300, 40), "Main menu"))
 			{
+				Time.timeScale = 1;
 				Application.LoadLevel("Mainmenu");
 				
 			}
@@ -296,6 +297,7 @@ public class GameUI : MonoBehaviour
 				
 				if(GUI.Button(new Rect(Screen.width / 2 - 150, Screen.height / 2 +100, 300, 40), "Main menu"))
 				{
+					Time.timeScale = 1;
 					Application.LoadLevel("Mainmenu");
 					
 				}
@@ -374,6 +376,7 @@ public class GameUI : MonoBehaviour
 				}
 				if(GUI.Button(new Rect(Screen.width / 2  - 150, Screen.height / 2 +100, 300, 40), "Main menu"))
 				{
+					Time.timeScale = 1;
 					Application.LoadLevel("Mainmenu");
 				}
 			}
@@ -387,6 +390,7 @@ public class GameUI : MonoBehaviour
 					IntroManager.Terre = true;
 					if(GUI.Button(new Rect(Screen.width / 2  - 150, Screen.height / 2 +50, 300, 40), "Main menu"))
 					{
+						Time.timeScale = 1;
 						Application.LoadLevel("EndGame_Terre");
 						
 					}
@@ -398,6 +402,7 @@ public class GameUI : MonoBehaviour
 					IntroManager.Osiris = true;
 					if(GUI.Button(new Rect(Screen.width / 2  - 150, Screen.height / 2 +50, 300, 40), "Main menu"))
 					{
+						Time.timeScale = 1;
 						Application.LoadLevel("EndGame_Osiris");
 						
 					}
@@ -411,6 +416,7 @@ public class GameUI : MonoBehaviour
 					IntroManager.Aberdeen = true;
 					if(GUI.Button(new Rect(Screen.width / 2  - 150, Screen.height / 2 +50, 300, 40), "Main menu"))
 					{
+						Time.timeScale = 1;
 						Application.LoadLevel("EndGame_Aberdeen");
 						
 					}

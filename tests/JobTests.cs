@@ -88,8 +88,10 @@ public class JobTests
 		weapons.CurrentWeapon = 3;
 		Frame();
 		Assert.Equal(new[] { "<laser>", "<gun>", "<rocket>", "<missile>", "40" }, Host.Drawn.Skip(2).Take(5));
-		Play("Osiris");
+		var ui = Play("Osiris");
 		Assert.Equal(new[] { "Kills 0", "Score 0" }, Host.Drawn.Take(2));
+		Player.GetComponent<FlightOnDead>().OnDead(null);
+		ui.OnGUI();
 	}
 
 	[Fact]
@@ -199,6 +201,8 @@ public class JobTests
 		Frame();
 		Assert.Equal((250, "Osiris"), (PlayerPrefs.GetInt("OsirisScore"), Application.loadedLevelName));
 		Assert.Contains(" Your Total Score: 1260", Host.Drawn);
+		Frame("Main menu");
+		Assert.Equal((1f, "Mainmenu"), (Time.timeScale, Application.loadedLevelName));
 	}
 
 	[Fact]
@@ -209,7 +213,7 @@ public class JobTests
 		Frame();
 		Assert.Equal(new[] { "Game Over", "[Main menu]" }, Host.Drawn.TakeLast(2));
 		Frame("Main menu");
-		Assert.Equal("Mainmenu", Application.loadedLevelName);
+		Assert.Equal((1f, "Mainmenu"), (Time.timeScale, Application.loadedLevelName));
 	}
 
 	[Fact]
@@ -221,13 +225,18 @@ public class JobTests
 		Assert.Contains("Well done, pilot!", Host.Drawn);
 		Frame("Next Mission");
 		Assert.Equal("2_mission_Osiris", Application.loadedLevelName);
+		ui = Play("2_mission_Osiris");
+		ui.Mode = 3;
+		Frame();
+		Frame("Main menu");
+		Assert.Equal((1f, "Mainmenu"), (Time.timeScale, Application.loadedLevelName));
 		IntroManager.Osiris = false;
 		ui = Play("3_mission_Osiris");
 		ui.Mode = 3;
 		Frame();
 		Assert.True(IntroManager.Osiris);
 		Frame("Main menu");
-		Assert.Equal("EndGame_Osiris", Application.loadedLevelName);
+		Assert.Equal((1f, "EndGame_Osiris"), (Time.timeScale, Application.loadedLevelName));
 	}
 
 	[Fact]
