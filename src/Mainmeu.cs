@@ -20,21 +20,21 @@ public class Mainmeu : MonoBehaviour {
 	/// <summary>
 	/// Survival scenes; the Terre survival scene is named "Invasion". Unknown names load nothing.
 	/// </summary>
-	public void FreeGame(string scen)
+	public void FreeGame(string planet)
 	{
-		if(scen == "Terre")Application.LoadLevel("Invasion");
-		else if(scen == "Osiris")Application.LoadLevel("Osiris");
-		else if(scen == "Aberdeen")Application.LoadLevel("Aberdeen");
+		if(planet == "Terre")Application.LoadLevel("Invasion");
+		else if(planet == "Osiris")Application.LoadLevel("Osiris");
+		else if(planet == "Aberdeen")Application.LoadLevel("Aberdeen");
 	}
 	
 	/// <summary>
 	/// Campaign always starts at mission 1 for the chosen planet.
 	/// </summary>
-	public void Campaign(string scen)
+	public void Campaign(string planet)
 	{
-		if(scen == "Terre")Application.LoadLevel("1_mission");
-		else if(scen == "Osiris")Application.LoadLevel("1_mission_Osiris");
-		else if(scen == "Aberdeen")Application.LoadLevel("1_mission_Aberdeen");
+		if(planet == "Terre")Application.LoadLevel("1_mission");
+		else if(planet == "Osiris")Application.LoadLevel("1_mission_Osiris");
+		else if(planet == "Aberdeen")Application.LoadLevel("1_mission_Aberdeen");
 	}
 	
 	public void OnGUI()
