@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 // The scenes are the example's; frames run by the stand-in's player loop.
-public class JobTests
+public class GameTests
 {
-	public JobTests()
+	public GameTests()
 	{
 		PlayerPrefs.Path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
 		Host.BuildScene = Scenes.Build;
